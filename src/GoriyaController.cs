@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 
 /// <summary>
 /// Walks a four-direction patrol for patrolTime seconds, then throws one banana and waits until it

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -329,6 +330,8 @@ public class PlayerMovementController : MonoBehaviour
                     animator.SetTrigger("MoveLeft");
                 }
 
+                // The velocity left from walking the other way would undo the snap every frame.
+                rb2d.velocity = Vector2.zero;
                 transform.position = new Vector3((float)temp, currPos.y);
                 return;
             }
@@ -367,6 +370,7 @@ public class PlayerMovementController : MonoBehaviour
                     state = Direction.Down;
                 }
 
+                rb2d.velocity = Vector2.zero;
                 transform.position = new Vector3(currPos.x, (float)temp);
                 return;
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 
 /// <summary>
 /// Grappling hook state machine: 0 idle, 1 flying out, 2 returning empty, 3 pulling the player to
@@ -48,7 +49,7 @@ public class SpecialSkills : MonoBehaviour
     {
         // Maps facing states 0 to 3 to down, up, left, right; any other value leaves the previous
         // direction.
-        switch (gameObject.GetComponent<PlayerMovementController>().state)
+        switch ((int)gameObject.GetComponent<PlayerMovementController>().state)
         {
             case 0: dir = Vector3.down; break;
             case 1: dir = Vector3.up; break;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 
 /// <summary>
 /// Sliding trap: when the player shares its rounded row or column it slides distance_X or

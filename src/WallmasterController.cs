@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 
 /// <summary>
 /// Hand that emerges from a wall at the player's rounded position, carries a caught player along

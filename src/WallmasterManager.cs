@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 
 /// <summary>
 /// Spawns Wallmaster hands when the player reaches trigger lines in the room, each line with its

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Script;
 
 /// <summary>
 /// Bomb that after detonationTime spawns a 3 by 3 grid of explosion effects and damages everything
