@@ -22,7 +22,7 @@ public static class Dungeon
         { "UR", new Vector2(8, 9) }, { "DL", new Vector2(7, 1) }, { "DR", new Vector2(8, 1) },
     };
 
-    /// <summary>Starts the game on an empty engine: loads scene 0 and runs the frame that builds it.</summary>
+    /// <summary>Starts the game on an empty engine: loads scene 0, runs the frame that builds it and its first frame.</summary>
     public static void Start()
     {
         Engine.Reset();
@@ -33,6 +33,7 @@ public static class Dungeon
             else Make("Game Over", null, 0, 0).AddComponent<Respawn>();
         };
         SceneManager.LoadScene(0);
+        Engine.Step();
         Engine.Step();
     }
 

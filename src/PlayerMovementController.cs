@@ -81,7 +81,7 @@ public class PlayerMovementController : MonoBehaviour
     {
         // The cooldown counts down to slightly below zero and is then clamped to exactly 0, which
         // is the only value the boomerang check accepts.
-        if (bomerangColdTime >= 0)
+        if (bomerangColdTime > 0)
         {
             bomerangColdTime -= Time.deltaTime;
         }

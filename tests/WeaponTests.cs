@@ -1,0 +1,116 @@
+using Script;
+using UnityEngine;
+using Xunit;
+using static PlayerTests;
+
+/// <summary>The sword and the secondary weapons, through the player's keys.</summary>
+public class WeaponTests
+{
+    /// <summary>The scene's Stalfo, moved to a room spot and held still (frozen) unless told otherwise.</summary>
+    internal static EnemyController Stalfo(float x, float y, bool frozen = true)
+    {
+        var stalfo = GameObject.Find("Stalfo").GetComponent<EnemyController>();
+        stalfo.transform.localPosition = new Vector3(x, y);
+        if (frozen) stalfo.FreezeEnemy(100);
+        return stalfo;
+    }
+
+    /// <summary>How many active objects bear the name.</summary>
+    internal static int Count(string name)
+    {
+        var found = new System.Collections.Generic.List<GameObject>();
+        for (GameObject go; (go = GameObject.Find(name)) != null; go.name += "#") found.Add(go);
+        found.ForEach(go => go.name = name);
+        return found.Count;
+    }
+
+    static void Equip(PlayerMovementController.SecondWeapon weapon)
+    {
+        Pmc.hasSecondWeapon[(int)weapon] = true;
+        Pmc.secondWeapon = weapon;
+    }
+
+    [Fact]
+    public void FlyingSwordAtFullHealthHitsWhatIsInItsPath()
+    {
+        Dungeon.Start();
+        var stalfo = Stalfo(8, 5);
+        Game.Do("Right 1");
+        Game.Do("X");
+        Game.Do("wait 1");
+        var sword = GameObject.Find("FlySword(Clone)").transform;
+        Assert.True(sword.Find("rightS").gameObject.activeSelf);
+        Assert.False(sword.Find("upS").gameObject.activeSelf);
+        float start = sword.position.x;
+        Game.Do("wait 17");
+        Assert.Equal(start, sword.position.x, 3);
+        Game.Do("wait 60");
+        Assert.True(sword.position.x > start + 5);
+        Assert.Equal(1, stalfo.health);
+        Assert.Equal(9, stalfo.transform.position.x, 1);
+        Game.Do("wait 250");
+        Assert.Null(GameObject.Find("FlySword(Clone)"));
+    }
+
+    [Fact]
+    public void BowSpendsARupeeAnArrow()
+    {
+        Dungeon.Start();
+        Equip(PlayerMovementController.SecondWeapon.Bow);
+        Pmc.rupee = 1;
+        var goriya = Dungeon.Enemy<GoriyaController>("Goriya", Dungeon.Rooms[0], 4, 8);
+        goriya.patrolTime = 100;
+        goriya.FreezeEnemy(100);
+        Game.Do("Up 1");
+        Game.Do("Z");
+        Assert.Equal(0, Pmc.rupee);
+        Game.Do("wait 40");
+        Assert.Equal(1, goriya.health);
+        Assert.Null(GameObject.Find("Arrow(Clone)"));
+        Game.Do("Z");
+        Game.Do("wait 1");
+        Assert.Null(GameObject.Find("Arrow(Clone)"));
+    }
+
+    [Fact]
+    public void BoomerangFreezesAndComesBackWithACooldown()
+    {
+        Dungeon.Start();
+        Equip(PlayerMovementController.SecondWeapon.Boomarang);
+        var stalfo = Stalfo(7, 5);
+        Game.Do("Right 1");
+        Game.Do("Z");
+        Assert.NotNull(GameObject.Find("bomarang(Clone)"));
+        Game.Do("wait 40");
+        Assert.True(stalfo.Frozen && stalfo.frozenTime < 2 && stalfo.frozenTime > 1.5f);
+        Game.Do("wait 40");
+        Assert.Null(GameObject.Find("bomarang(Clone)"));
+        Game.Do("Z");
+        Assert.Null(GameObject.Find("bomarang(Clone)"));
+        Game.Do("wait 40");
+        Game.Do("Z");
+        Assert.NotNull(GameObject.Find("bomarang(Clone)"));
+    }
+
+    [Fact]
+    public void BombBlastsAroundIt()
+    {
+        Dungeon.Start();
+        Equip(PlayerMovementController.SecondWeapon.Bomb);
+        Pmc.bomb = 1;
+        var stalfo = Stalfo(6, 5);
+        var keese = Dungeon.Enemy<KeeseController>("Keese", Dungeon.Rooms[0], 4, 7);
+        Game.Do("Z");
+        Assert.Equal(0, Pmc.bomb);
+        Assert.NotNull(GameObject.Find("placedBomb(Clone)"));
+        Game.Do("wait 61");
+        Assert.Null(GameObject.Find("placedBomb(Clone)"));
+        Assert.Equal(9, Count("Explosion(Clone)"));
+        Assert.Equal(1, stalfo.health);
+        Assert.True(keese == null);
+        Game.Do("wait 62");
+        Assert.Equal(0, Count("Explosion(Clone)"));
+        Game.Do("Z");
+        Assert.Null(GameObject.Find("placedBomb(Clone)"));
+    }
+}
