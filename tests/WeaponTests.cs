@@ -113,4 +113,54 @@ public class WeaponTests
         Game.Do("Z");
         Assert.Null(GameObject.Find("placedBomb(Clone)"));
     }
+
+    /// <summary>Throws the hook upward from (4, 5) and runs until the hook is idle again.</summary>
+    static void ThrowHookUp()
+    {
+        Dungeon.Player.transform.position = new Vector3(4, 5);
+        Game.Do("Up 1");
+        Game.Do("wait 1");
+        Game.Do("Z");
+        Game.Do("Right 30");
+        Assert.Equal(4, At.x);
+        Assert.True(Dungeon.Player.GetComponent<SpecialSkills>().freezePlayerControl);
+        for (int i = 0; i < 600 && Dungeon.Player.GetComponent<SpecialSkills>().state != 0; i++) Game.Do("wait 1");
+        Assert.False(Dungeon.Player.GetComponent<SpecialSkills>().freezePlayerControl);
+        Assert.Null(GameObject.Find("Hook"));
+    }
+
+    [Fact]
+    public void HookKillsPullsOrIsPulled()
+    {
+        Dungeon.Start();
+        Equip(PlayerMovementController.SecondWeapon.Bow);
+        Game.Do("Z");
+        Game.Do("Z");
+        Assert.Null(GameObject.Find("Hook"));
+        Game.Do("wait 30");
+        Equip(PlayerMovementController.SecondWeapon.Hook);
+        var keese = Dungeon.Enemy<KeeseController>("Keese", Dungeon.Rooms[0], 4, 8);
+        ThrowHookUp();
+        Assert.True(keese == null);
+        var stalfo = Stalfo(4, 8);
+        ThrowHookUp();
+        Assert.Equal(At + Vector3.up, stalfo.transform.position);
+        Assert.True(stalfo.GetComponent<BoxCollider2D>().enabled && !stalfo.isHooked);
+        stalfo.transform.position = new Vector3(12, 8);
+        var goriya = Dungeon.Enemy<GoriyaController>("Goriya", Dungeon.Rooms[0], 4, 8);
+        goriya.FreezeEnemy(100);
+        ThrowHookUp();
+        Assert.Equal(At + Vector3.up, goriya.transform.position);
+        Assert.True(goriya.GetComponent<BoxCollider2D>().enabled && !goriya.isHooked);
+        goriya.transform.position = new Vector3(12, 6);
+        ThrowHookUp();
+        Assert.Equal((4, 7.7), (At.x, System.Math.Round(At.y, 2)));
+        Assert.True(Dungeon.Player.GetComponent<BoxCollider2D>().enabled);
+        var tile = Dungeon.Tile("Tile_Block", Dungeon.Rooms[0], 4, 8, false, "MoveableTile");
+        tile.AddComponent<HookMoveTile>();
+        ThrowHookUp();
+        ThrowHookUp();
+        Assert.Equal(new Vector3(4, 7), tile.transform.position);
+        Assert.Equal(new Vector3(4, 8), Dungeon.Rooms[0].Find("Tile_NONE(Clone)").position);
+    }
 }
