@@ -113,10 +113,12 @@ public static class Dungeon
         return go;
     }
 
-    /// <summary>An enemy tagged and named tag: its box, a body that walls stop, sprite, animator and controller.</summary>
+    /// <summary>An enemy tagged and named tag: a box a little smaller than its cell, so that it can walk along a wall
+    /// without touching it, a body that walls send back, sprite, animator and controller.</summary>
     public static T Enemy<T>(string tag, Transform parent, float x, float y) where T : Enemy, new()
     {
         var go = Tile(tag, parent, x, y, false, tag);
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<Animator>();
         var enemy = go.AddComponent<T>();

@@ -74,8 +74,8 @@ public class PlayerTests
         Assert.Equal(5, Pmc.health);
         Assert.Equal(Color.red, Dungeon.Player.GetComponent<SpriteRenderer>().color);
         Game.Do("wait 30");
-        // One unit back over pushBackTime (0.3 s), counted in frames.
-        Assert.InRange(At.x, 3.9f, 4.1f);
+        // One unit back, over pushBackTime (0.3 s) counted in frames, from where it touched at 5.1.
+        Assert.InRange(At.x, 4f, 4.2f);
         Assert.Equal(Color.white, Dungeon.Player.GetComponent<SpriteRenderer>().color);
         Dungeon.Tile("Trap", Dungeon.Rooms[0], 4, 7, false, "Trap");
         Game.Do("Up 20");

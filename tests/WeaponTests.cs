@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Script;
 using UnityEngine;
 using Xunit;
@@ -15,13 +16,13 @@ public class WeaponTests
         return stalfo;
     }
 
-    /// <summary>How many active objects bear the name.</summary>
-    internal static int Count(string name)
+    /// <summary>The active objects that bear the name.</summary>
+    internal static List<GameObject> All(string name)
     {
-        var found = new System.Collections.Generic.List<GameObject>();
+        var found = new List<GameObject>();
         for (GameObject go; (go = GameObject.Find(name)) != null; go.name += "#") found.Add(go);
         found.ForEach(go => go.name = name);
-        return found.Count;
+        return found;
     }
 
     static void Equip(PlayerMovementController.SecondWeapon weapon)
@@ -105,11 +106,11 @@ public class WeaponTests
         Assert.NotNull(GameObject.Find("placedBomb(Clone)"));
         Game.Do("wait 61");
         Assert.Null(GameObject.Find("placedBomb(Clone)"));
-        Assert.Equal(9, Count("Explosion(Clone)"));
+        Assert.Equal(9, All("Explosion(Clone)").Count);
         Assert.Equal(1, stalfo.health);
         Assert.True(keese == null);
         Game.Do("wait 62");
-        Assert.Equal(0, Count("Explosion(Clone)"));
+        Assert.Empty(All("Explosion(Clone)"));
         Game.Do("Z");
         Assert.Null(GameObject.Find("placedBomb(Clone)"));
     }

@@ -31,8 +31,7 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             active = new Scene { buildIndex = pending.Value };
             pending = null;
-            while (Engine.objects.Count > 0)
-                foreach (var o in Engine.objects.ToArray()) if (o.transform.parent is null) Engine.Kill(o);
+            foreach (var o in Engine.objects.ToArray()) if (o.transform.parent is null) Engine.Kill(o);
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
 
