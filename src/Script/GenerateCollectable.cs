@@ -39,9 +39,9 @@ namespace Script
                     int randomX = UnityEngine.Random.Range(minX, maxX + 1);
                     int randomY = UnityEngine.Random.Range(minY, maxY + 1);
                     // Room i's j-th rupee is stored at i * numOfRupeeInEachRoom + j. This
-                    // Instantiate overload takes a world position, not one relative to the room.
+                    // Instantiate overload takes a world position, so the room's position is added.
                     rupees[i * numOfRupeeInEachRoom + j] = Instantiate(rupeePrefab,
-                        new Vector3(randomX, randomY),
+                        new Vector3(randomX, randomY) + Rooms[i].transform.position,
                         Quaternion.identity, Rooms[i].transform);
                 }
             }
