@@ -71,7 +71,9 @@ public static class Dungeon
         hook.AddComponent<BoxCollider2D>().isTrigger = true;
         hook.AddComponent<Rigidbody2D>().isKinematic = true;
         hook.AddComponent<HookController>();
-        Make("Rope", null, 0, 0).AddComponent<LineRenderer>();
+        var rope = Make("Rope", null, 0, 0);
+        rope.AddComponent<LineRenderer>();
+        rope.AddComponent<RopeController>();
         Physics2D.IgnoreLayerCollision(PlayerLayer, BoomerangLayer);
         Physics2D.IgnoreLayerCollision(PlayerLayer, HookLayer);
 

@@ -24,12 +24,8 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Engine.Copy((GameObject)original, null);
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            var copy = Engine.Copy((GameObject)original, parent);
-            copy.transform.localPosition = ((GameObject)original).transform.localPosition;
-            return copy;
-        }
+        /// <summary>The copy keeps the original's local position under the new parent.</summary>
+        public static Object Instantiate(Object original, Transform parent) => Engine.Copy((GameObject)original, parent);
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
