@@ -152,12 +152,8 @@ public class RoomTests
         extra.enemys = Dungeon.Make("Enemies", Room0, 0, 0);
         var keese = Dungeon.Enemy<KeeseController>("Keese", extra.enemys.transform, 12, 8);
         extra.initialTile = Dungeon.Tile("Tile_WALL", Room0, 7, 1);
-        Pmc.hasSecondWeapon[3] = true;
-        Pmc.secondWeapon = PlayerMovementController.SecondWeapon.Hook;
-        Game.Do("Up 1");
-        Game.Do("wait 1");
-        Game.Do("Z");
-        Game.Do("wait 200");
+        Equip(PlayerMovementController.SecondWeapon.Hook);
+        ThrowHookUp();
         Assert.True(extra.moveableTile.GetComponent<HookMoveTile>().moved);
         Assert.Null(GameObject.Find("bridge(Clone)"));
         Object.Destroy(keese.gameObject);

@@ -25,7 +25,7 @@ public class WeaponTests
         return found;
     }
 
-    static void Equip(PlayerMovementController.SecondWeapon weapon)
+    internal static void Equip(PlayerMovementController.SecondWeapon weapon)
     {
         Pmc.hasSecondWeapon[(int)weapon] = true;
         Pmc.secondWeapon = weapon;
@@ -116,7 +116,7 @@ public class WeaponTests
     }
 
     /// <summary>Throws the hook upward from (4, 5) and runs until the hook is idle again.</summary>
-    static void ThrowHookUp()
+    internal static void ThrowHookUp()
     {
         Dungeon.Player.transform.position = new Vector3(4, 5);
         Game.Do("Up 1");
