@@ -5,15 +5,18 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Drives the game from standard input, one line a step: "Left|Right|Up|Down N" holds that direction
 /// for N frames, "X", "Z", "Space", "1" or "4" presses that key for one frame, "wait N" runs N frames.
-/// After each line it prints the scene index, the HUD and the player's position.
+/// After each line it prints the scene index, the HUD and the player's position; any other line is
+/// answered with "unknown line: " and the line.
 /// </summary>
 public static class Game
 {
+    private static readonly string[] Forms = { "Left", "Right", "Up", "Down", "X", "Z", "Space", "1", "4", "wait" };
+
     public static string Do(string line)
     {
         var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return Status();
-        int frames = words.Length > 1 ? int.Parse(words[1]) : 1;
+        if (!Array.Exists(Forms, f => f == words[0]) || !int.TryParse(words.Length > 1 ? words[1] : "1", out int frames)) return "unknown line: " + line.Trim();
         string axis = words[0] == "Left" || words[0] == "Right" ? "Horizontal" : words[0] == "Up" || words[0] == "Down" ? "Vertical" : null;
         if (axis != null) Input.SetAxis(axis, words[0] == "Left" || words[0] == "Down" ? -1 : 1);
         else if (words[0] != "wait")

@@ -196,10 +196,15 @@ public class EnemyTests
         Game.Do("Right 40");
         Assert.Equal(5, Pmc.health);
         Assert.Null(GameObject.Find("heart(Clone)"));
+        // The movement controller off, health 0 loads no scene; the room's own key goes too, so only
+        // DropController's health check keeps the keeper's key back.
         var keeper = Dungeon.Enemy<EnemyController>("Stalfo", Dungeon.Rooms[0], 8, 7);
         keeper.gameObject.AddComponent<DropController>().key = true;
+        Pmc.enabled = false;
         Pmc.health = 0;
-        Game.Do("wait 2");
+        UnityEngine.Object.Destroy(keeper.gameObject);
+        UnityEngine.Object.Destroy(GameObject.Find("key(Clone)"));
+        Game.Do("wait 1");
         Assert.Null(GameObject.Find("key(Clone)"));
     }
 }

@@ -19,6 +19,7 @@ public class PlayerTests
         // The first frame's physics runs before the input is read: 9 frames at moveSpeed 4.
         Assert.Equal(4 + 9 * 4 / 60f, At.x, 3);
         Assert.Equal(PlayerMovementController.Direction.Right, Pmc.state);
+        Assert.Equal("unknown line: Jump", Game.Do("Jump"));
         Game.Do("Up 1");
         Assert.Equal(new Vector3(4.5f, 5), At);
         Game.Do("Up 60");
