@@ -118,15 +118,16 @@ public class WeaponTests
     /// <summary>Throws the hook upward from (4, 5) and runs until the hook is idle again.</summary>
     internal static void ThrowHookUp()
     {
+        var skills = Dungeon.Player.GetComponent<SpecialSkills>();
         Dungeon.Player.transform.position = new Vector3(4, 5);
         Game.Do("Up 1");
         Game.Do("wait 1");
         Game.Do("Z");
         Game.Do("Right 30");
         Assert.Equal(4, At.x);
-        Assert.True(Dungeon.Player.GetComponent<SpecialSkills>().freezePlayerControl);
-        for (int i = 0; i < 600 && Dungeon.Player.GetComponent<SpecialSkills>().state != 0; i++) Game.Do("wait 1");
-        Assert.False(Dungeon.Player.GetComponent<SpecialSkills>().freezePlayerControl);
+        Assert.True(skills.freezePlayerControl);
+        for (int i = 0; i < 600 && skills.state != 0; i++) Game.Do("wait 1");
+        Assert.False(skills.freezePlayerControl);
         Assert.Null(GameObject.Find("Hook"));
     }
 

@@ -27,13 +27,7 @@ namespace UnityEngine
         /// <summary>The copy keeps the original's local position under the new parent.</summary>
         public static Object Instantiate(Object original, Transform parent) => Engine.Copy((GameObject)original, parent);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            var copy = Engine.Copy((GameObject)original, null);
-            copy.transform.position = position;
-            copy.transform.rotation = rotation;
-            return copy;
-        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, position, rotation, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {

@@ -77,8 +77,7 @@ namespace UnityEngine
                     {
                         if (p.Name == "type") continue;
                         var f = c.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                        if (f != null) f.SetValue(c, Read(p.Value, f.FieldType));
-                        else c.GetType().GetProperty(p.Name).SetValue(c, Read(p.Value, c.GetType().GetProperty(p.Name).PropertyType));
+                        f.SetValue(c, Read(p.Value, f.FieldType));
                     }
                 }
             if (e.TryGetProperty("children", out var children))
