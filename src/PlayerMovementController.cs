@@ -113,6 +113,8 @@ public class PlayerMovementController : MonoBehaviour
         //invincible timer
         if (invincibleTimeMeasure != 0) {
             invincibleTimeMeasure += Time.deltaTime;
+            if (invincibleTimeMeasure >= invincibleTime)
+                invincibleTimeMeasure = 0;
         }
 
         //warning sound effect
@@ -514,8 +516,9 @@ public class PlayerMovementController : MonoBehaviour
         isPushed = true;
         GetComponent<SpriteRenderer>().color = Color.red;
 
-        // Contact damage does not start invincibility, so every new collision hurts again.
+        // Damage starts the invincibility timer, so no hit lands again for invincibleTime.
         health -= harm;
+        invincibleTimeMeasure = Time.deltaTime;
     }
     void UnderAttack(int harm)
     {
@@ -526,6 +529,7 @@ public class PlayerMovementController : MonoBehaviour
         GetComponent<SpriteRenderer>().color = Color.red;
 
         health -= harm;
+        invincibleTimeMeasure = Time.deltaTime;
     }
     void FlySwordAttack()
     {

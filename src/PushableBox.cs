@@ -64,22 +64,22 @@ public class PushableBox : MonoBehaviour
 
     void lastCollisionDir(ContactPoint2D contactPoint)
     {
-        // Only axis-aligned contact normals set a destination; a diagonal normal leaves dest
-        // unchanged.
-        if (contactPoint.normal.x < 0 && contactPoint.normal.y == 0)
+        // The normal's larger axis picks the side, so a corner or a slightly tilted normal still
+        // sets a destination; at exactly 45 degrees the horizontal side wins.
+        if (contactPoint.normal.x < 0 && Mathf.Abs(contactPoint.normal.y) <= Mathf.Abs(contactPoint.normal.x))
         {
             dest = transform.position + Vector3.left;
 
         }
-        if (contactPoint.normal.x > 0 && contactPoint.normal.y == 0)
+        if (contactPoint.normal.x > 0 && Mathf.Abs(contactPoint.normal.y) <= Mathf.Abs(contactPoint.normal.x))
         {
             dest = transform.position + Vector3.right;
         }
-        if (contactPoint.normal.x == 0 && contactPoint.normal.y < 0)
+        if (Mathf.Abs(contactPoint.normal.x) < Mathf.Abs(contactPoint.normal.y) && contactPoint.normal.y < 0)
         {
             dest = transform.position + Vector3.down;
         }
-        if (contactPoint.normal.x == 0 && contactPoint.normal.y > 0)
+        if (Mathf.Abs(contactPoint.normal.x) < Mathf.Abs(contactPoint.normal.y) && contactPoint.normal.y > 0)
         {
             dest = transform.position + Vector3.up;
         }

@@ -52,8 +52,8 @@ public class TextDisplayer : MonoBehaviour
                 do
                 {
                     pmc.secondWeapon++;
-                    // Wraps over enum values 0 to 3, so a fifth value such as Hook is never
-                    // reached here.
+                    // Wraps over enum values 0 to 3 (Bow to Hook), so the fifth value, None, is
+                    // never reached here.
                     pmc.secondWeapon = (PlayerMovementController.SecondWeapon)((int)pmc.secondWeapon % 4);
                 }
                 while (!pmc.hasSecondWeapon[(int)pmc.secondWeapon]);

@@ -81,6 +81,13 @@ public class PlayerTests
         Dungeon.Tile("Trap", Dungeon.Rooms[0], 4, 7, false, "Trap");
         Game.Do("Up 20");
         Assert.Equal(3, Pmc.health);
+        // Touching the trap again within invincibleTime (0.6 s) does no harm; after it, it does.
+        Game.Do("Down 5");
+        Game.Do("Up 10");
+        Assert.Equal(3, Pmc.health);
+        Game.Do("Down 20");
+        Game.Do("Up 30");
+        Assert.Equal(1, Pmc.health);
     }
 
     [Fact]

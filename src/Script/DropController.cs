@@ -23,36 +23,36 @@ namespace Script
 
         private void OnDestroy()
         {
-            // No drop when the player is not found, has no movement controller, or has zero
-            // health.
-            if (player == null || player.GetComponent<PlayerMovementController>() == null || player.GetComponent<PlayerMovementController>().health == 0)
+            // No drop while the scene is unloading, or when the player is not found, has no
+            // movement controller, or has zero health.
+            if (!gameObject.scene.isLoaded || player == null || player.GetComponent<PlayerMovementController>() == null || player.GetComponent<PlayerMovementController>().health == 0)
                 return;
             if (heart)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/heart"));
+                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/heart"), transform.position, Quaternion.identity);
             }
 
             if (rupee)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/rupee"));
+                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/rupee"), transform.position, Quaternion.identity);
             }
 
             if (key)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/key"));
+                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/key"), transform.position, Quaternion.identity);
             }
 
             if (bomarang)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bomarang_collect"));
+                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bomarang_collect"), transform.position, Quaternion.identity);
             }
 
             if (bomb)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bomb_collect"));
+                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bomb_collect"), transform.position, Quaternion.identity);
             }
 
-            // go holds the last pickup spawned above. Only that one is moved to this position.
+            // go holds the last pickup spawned above; each one is spawned at this position already.
             if (go != null)
             {
                 go.transform.position = transform.position;

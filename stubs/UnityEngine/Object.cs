@@ -60,6 +60,7 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
+        public SceneManagement.Scene scene => SceneManagement.SceneManager.SceneOf(this);
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => active = value;

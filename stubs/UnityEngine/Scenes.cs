@@ -11,6 +11,8 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
+        /// <summary>False for a prefab outside the scene, and while the scene's objects are destroyed on a load.</summary>
+        public bool isLoaded { get; internal set; }
     }
 
     public enum LoadSceneMode { Single, Additive }
@@ -19,6 +21,7 @@ namespace UnityEngine.SceneManagement
     {
         private static Scene active;
         private static int? pending;
+        private static bool unloading;
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() => active;
@@ -31,9 +34,13 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             active = new Scene { buildIndex = pending.Value };
             pending = null;
+            unloading = true;
             foreach (var o in Engine.objects.ToArray()) if (o.transform.parent is null) Engine.Kill(o);
+            unloading = false;
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
+
+        internal static Scene SceneOf(GameObject go) => new Scene { buildIndex = active.buildIndex, isLoaded = go.inScene && !unloading };
 
         internal static void Reset()
         {
