@@ -61,7 +61,7 @@ public class InRoomEnemy : MonoBehaviour
         var relativePos = player.transform.position - transform.position;
         // The player counts as inside only between 2 and 13 in x and 2 and 8 in y from the room
         // origin, with the edges included.
-        if (relativePos.y > 8 - 0 || relativePos.y < 0 + 2 || relativePos.x > 13 - 0 || relativePos.x < 0 + 2) return false;
+        if (relativePos.y > 8 || relativePos.y < 2 || relativePos.x > 13 || relativePos.x < 2) return false;
         return true;
     }
 }

@@ -172,7 +172,7 @@ public class PlayerMovementController : MonoBehaviour
             }
             // Knockback covers pushBackDist over pushBackTime: 1 unit in 0.3 s is about 3.33 units
             // per second.
-            Vector3 newPos = Vector3.MoveTowards(transform.position, pushBackDest, (float)(pushBackDist / pushBackTime * Time.deltaTime));
+            Vector3 newPos = Vector3.MoveTowards(transform.position, pushBackDest, pushBackDist / pushBackTime * Time.deltaTime);
             // If the step is zero the player is already at the destination, so knockback ends
             // early.
             if (Vector3.Distance(newPos, transform.position) == 0)
@@ -363,12 +363,12 @@ public class PlayerMovementController : MonoBehaviour
 
                 if (temp > currPos.y)
                 {
-                    animator.SetTrigger("MoveUp"); ;
+                    animator.SetTrigger("MoveUp");
                     state = Direction.Up;
                 }
                 else
                 {
-                    animator.SetTrigger("MoveDown"); ;
+                    animator.SetTrigger("MoveDown");
                     state = Direction.Down;
                 }
 
@@ -426,7 +426,7 @@ public class PlayerMovementController : MonoBehaviour
                 prefabName = "";
                 break;
         }
-        GameObject holeDoorGround = (GameObject)Instantiate(getPrefab(prefabName), prevDoor.transform.parent);
+        Instantiate(getPrefab(prefabName), prevDoor.transform.parent);
         Destroy(prevDoor);
     }
     UnityEngine.Object getPrefab(string prefabName)

@@ -161,7 +161,7 @@ public class WallmasterController : Enemy
                 inRoomPos1.x = initialPos.x + offset1;
             }
             inRoomPos2.x = inRoomPos1.x;
-            endPos.x = initialPos.x;;
+            endPos.x = initialPos.x;
         }
         pos_list[0] = initialPos;
         pos_list[1] = inRoomPos1;
