@@ -52,7 +52,7 @@ namespace Script
         private void FireBallAttack()
         {
             GameObject fireball1 =
-                (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/fireball"));
+                (GameObject)Instantiate(Resources.Load("myPrefab/fireball"));
             fireball1.transform.SetParent(transform.parent);
             fireball1.transform.position = transform.position + offset;
             fireball1.GetComponent<FireballController>().SetDir(fireballSpeed, player.transform.position);
@@ -61,7 +61,7 @@ namespace Script
             float transTime = Vector3.Distance(player.transform.position, fireball1.transform.position) / fireballSpeed;
 
             GameObject fireball2 =
-                (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/fireball"));
+                (GameObject)Instantiate(Resources.Load("myPrefab/fireball"));
             fireball2.transform.SetParent(transform.parent);
             fireball2.transform.position = fireball1.transform.position + new Vector3(0, height, 0);
             // The outer targets are spread scale times wider than the launch gap. For example,
@@ -72,7 +72,7 @@ namespace Script
             fireball2.GetComponent<FireballController>().SetDir(speed1, player.transform.position + new Vector3(0, scale * height, 0));
 
             GameObject fireball3 =
-                (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/fireball"));
+                (GameObject)Instantiate(Resources.Load("myPrefab/fireball"));
             fireball3.transform.SetParent(transform.parent);
             fireball3.transform.position = fireball1.transform.position + new Vector3(0, -height, 0);
             float speed2 =

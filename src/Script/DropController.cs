@@ -9,7 +9,6 @@ namespace Script
     {
         public bool heart, rupee, key, bomarang, bomb;
         private GameObject player;
-        private GameObject go;
 
         private void Start()
         {
@@ -29,33 +28,27 @@ namespace Script
                 return;
             if (heart)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/heart"), transform.position, Quaternion.identity);
+                Instantiate(Resources.Load("myPrefab/heart"), transform.position, Quaternion.identity);
             }
 
             if (rupee)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/rupee"), transform.position, Quaternion.identity);
+                Instantiate(Resources.Load("myPrefab/rupee"), transform.position, Quaternion.identity);
             }
 
             if (key)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/key"), transform.position, Quaternion.identity);
+                Instantiate(Resources.Load("myPrefab/key"), transform.position, Quaternion.identity);
             }
 
             if (bomarang)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bomarang_collect"), transform.position, Quaternion.identity);
+                Instantiate(Resources.Load("myPrefab/bomarang_collect"), transform.position, Quaternion.identity);
             }
 
             if (bomb)
             {
-                go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bomb_collect"), transform.position, Quaternion.identity);
-            }
-
-            // go holds the last pickup spawned above; each one is spawned at this position already.
-            if (go != null)
-            {
-                go.transform.position = transform.position;
+                Instantiate(Resources.Load("myPrefab/bomb_collect"), transform.position, Quaternion.identity);
             }
         }
     }

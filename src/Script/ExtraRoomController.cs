@@ -30,7 +30,7 @@ namespace Script
                     {
                         // The flag is set first so the bridge is created only once.
                         bridgeGenerated = true;
-                        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("myPrefab/bridge"));
+                        GameObject go = (GameObject)Instantiate(Resources.Load("myPrefab/bridge"));
                         go.transform.SetParent(moveableTile.transform.parent);
                         // The local position (7, 2) is inside the tile's parent.
                         go.transform.localPosition = new Vector3(7, 2, 0);
