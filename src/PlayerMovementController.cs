@@ -200,11 +200,11 @@ public class PlayerMovementController : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            if (hasSecondWeapon[0] && secondWeapon == SecondWeapon.Bow)
+            if (hasSecondWeapon[(int)SecondWeapon.Bow] && secondWeapon == SecondWeapon.Bow)
             {
                 ArrowAttack();
             }
-            if (hasSecondWeapon[2] && secondWeapon == SecondWeapon.Boomarang)
+            if (hasSecondWeapon[(int)SecondWeapon.Boomarang] && secondWeapon == SecondWeapon.Boomarang)
             {
                 // The boomerang can be thrown only when the cooldown is exactly 0, then it is
                 // blocked for 2 seconds.
@@ -214,7 +214,7 @@ public class PlayerMovementController : MonoBehaviour
                     bomerangColdTime = 2f;
                 }
             }
-            if (hasSecondWeapon[1] && secondWeapon == SecondWeapon.Bomb)
+            if (hasSecondWeapon[(int)SecondWeapon.Bomb] && secondWeapon == SecondWeapon.Bomb)
             {
                 PlaceBomb();
             }
@@ -499,13 +499,13 @@ public class PlayerMovementController : MonoBehaviour
         realLeftDoor = null;
         realRightDoor = null;
     }
-    void UnderEnemyCollisionAttack(GameObject stalfo, int harm = 1)
+    void UnderEnemyCollisionAttack(GameObject enemy, int harm = 1)
     {
         if (invincibleTimeMeasure > 0 || inventory.godMode)
             return;
         // Knockback goes one unit along the dominant axis away from the enemy; if the two
         // positions coincide the division gives NaN.
-        Vector3 distance = -stalfo.transform.position + transform.position;
+        Vector3 distance = -enemy.transform.position + transform.position;
         Vector3 dest;
         if (System.Math.Abs(distance.x) > System.Math.Abs(distance.y))
             dest = new Vector3(distance.x / System.Math.Abs(distance.x), 0, 0);
@@ -692,7 +692,7 @@ public class PlayerMovementController : MonoBehaviour
         else if (other.gameObject.CompareTag("Bow"))
         {
             Destroy(other.gameObject);
-            hasSecondWeapon[0] = true;
+            hasSecondWeapon[(int)SecondWeapon.Bow] = true;
             if (secondWeapon == SecondWeapon.None)
             {
                 secondWeapon = SecondWeapon.Bow;
@@ -711,7 +711,7 @@ public class PlayerMovementController : MonoBehaviour
         else if (other.gameObject.CompareTag("Boomarang"))
         {
             Destroy(other.gameObject);
-            hasSecondWeapon[2] = true;
+            hasSecondWeapon[(int)SecondWeapon.Boomarang] = true;
             if (secondWeapon == SecondWeapon.None)
             {
                 secondWeapon = SecondWeapon.Boomarang;
@@ -726,11 +726,11 @@ public class PlayerMovementController : MonoBehaviour
 
             // The weapon count rises only on the first bomb pickup, while every pickup adds 4
             // bombs.
-            if (hasSecondWeapon[1] == false)
+            if (hasSecondWeapon[(int)SecondWeapon.Bomb] == false)
             {
                 secondaryWeaponNum++;
             }
-            hasSecondWeapon[1] = true;
+            hasSecondWeapon[(int)SecondWeapon.Bomb] = true;
             if (secondWeapon == SecondWeapon.None)
             {
                 secondWeapon = SecondWeapon.Bomb;
@@ -760,7 +760,7 @@ public class PlayerMovementController : MonoBehaviour
         else if (other.gameObject.CompareTag("Hook"))
         {
             Destroy(other.gameObject);
-            hasSecondWeapon[3] = true;
+            hasSecondWeapon[(int)SecondWeapon.Hook] = true;
             if (secondWeapon == SecondWeapon.None)
             {
                 secondWeapon = SecondWeapon.Hook;

@@ -47,14 +47,13 @@ public class SpecialSkills : MonoBehaviour
 
     private void GetDirVec()
     {
-        // Maps facing states 0 to 3 to down, up, left, right; any other value leaves the previous
-        // direction.
-        switch ((int)gameObject.GetComponent<PlayerMovementController>().state)
+        // Maps the facing to a unit vector; any other value leaves the previous direction.
+        switch (gameObject.GetComponent<PlayerMovementController>().state)
         {
-            case 0: dir = Vector3.down; break;
-            case 1: dir = Vector3.up; break;
-            case 2: dir = Vector3.left; break;
-            case 3: dir = Vector3.right; break;
+            case PlayerMovementController.Direction.Down: dir = Vector3.down; break;
+            case PlayerMovementController.Direction.Up: dir = Vector3.up; break;
+            case PlayerMovementController.Direction.Left: dir = Vector3.left; break;
+            case PlayerMovementController.Direction.Right: dir = Vector3.right; break;
         }
     }
 
